@@ -7,7 +7,7 @@ namespace PELVORIO.Plugins.SecuSettleArg.View
 {
     /// <summary>
     /// The add/modify dialog: checks the required fields when its view model starts validation,
-    /// and closes when the view model's DialogResult turns true.
+    /// and closes when the view model's DialogResult turns true; its cancel button closes it with false.
     /// </summary>
     public partial class SecuSettArgFileEditView : Window
     {
@@ -52,11 +52,6 @@ namespace PELVORIO.Plugins.SecuSettleArg.View
                 Validation.MarkInvalid(binding, new ValidationError(new DataErrorValidationRule(), binding, "必填", null));
             }
             return valid;
-        }
-
-        private void OnCancel(object sender, RoutedEventArgs e)
-        {
-            DialogResult = false;
         }
     }
 }
