@@ -104,9 +104,9 @@ namespace PELVORIO.Plugins.SecuSettleArg.Model
         protected override void DealFileInfo(ITaskResult result)
         {
             // Other result types are ignored without a message.
-            if (result is ITaskResult<List<SecuArgFileInfo>>)
+            if (result is ITaskResult<List<SecuArgFileInfo>> fileInfoResult)
             {
-                (result as ITaskResult<List<SecuArgFileInfo>>).Result.ForEach(i =>
+                fileInfoResult.Result.ForEach(i =>
                 {
                     // A file is shown only if its type matches a known MarketInfo and that
                     // market's source is in MarketFiles; other rows are dropped silently. Where

@@ -68,7 +68,7 @@ namespace PELVORIO.Plugins.SecuSettleArg.Sdk
             {
                 return new WorkCommand<SecuArgDataSyncConfigSetRequest, int>((o) =>
                 {
-                    _ = apiHandle.Execute<NoReturnResponse>(o, TimeOutAppend).ToString();
+                    apiHandle.Execute<NoReturnResponse>(o, TimeOutAppend);
                     return 1;
                 });
             }
@@ -91,7 +91,7 @@ namespace PELVORIO.Plugins.SecuSettleArg.Sdk
             {
                 return new WorkCommand<SecuArgDealAfterConfigSetRequest, int>((o) =>
                 {
-                    _ = apiHandle.Execute<NoReturnResponse>(o, TimeOutAppend).ToString();
+                    apiHandle.Execute<NoReturnResponse>(o, TimeOutAppend);
                     return 1;
                 });
             }

@@ -33,9 +33,9 @@ namespace PELVORIO.Plugins.SecuSettleArg.Sdk.Request
         {
             // Only the key fields and the enable flag are sent, so this call can change nothing
             // but the enable status of a table.
-            packer.AddField("subsys_id", (sbyte)T2DataType.intType, (object)SubSysId);
-            packer.AddField("table_name", (sbyte)T2DataType.strType, (object)TableName);
-            packer.AddField("enable_status", (sbyte)T2DataType.charType, (object)EnableStatus);
+            packer.AddField("subsys_id", (sbyte)T2DataType.intType, SubSysId);
+            packer.AddField("table_name", (sbyte)T2DataType.strType, TableName);
+            packer.AddField("enable_status", (sbyte)T2DataType.charType, EnableStatus);
         }        
     }
 }

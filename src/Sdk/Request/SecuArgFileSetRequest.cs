@@ -62,7 +62,7 @@ namespace PELVORIO.Plugins.SecuSettleArg.Sdk.Request
             packer.AddField("time_type", (sbyte)T2DataType.charType, TimeType);
             // ActionIn picks the kind of operation; SecuFileModel passes it through unchanged from
             // its caller.
-            packer.AddField("action_in", (sbyte)T2DataType.intType, this.ActionIn);
+            packer.AddField("action_in", (sbyte)T2DataType.intType, ActionIn);
         }
     }
 }
