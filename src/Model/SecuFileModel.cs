@@ -111,23 +111,23 @@ namespace PELVORIO.Plugins.SecuSettleArg.Model
                     // A file is shown only if its type matches a known MarketInfo and that
                     // market's source is in MarketFiles; other rows are dropped silently. Where
                     // several MarketInfos share a type, the first wins.
-                    var marketfile = MarketInfos?.FirstOrDefault(m => m.FileType.Equals(i.FileType));
-                    if (marketfile != null)
+                    var marketInfo = MarketInfos?.FirstOrDefault(m => m.FileType.Equals(i.FileType));
+                    if (marketInfo != null)
                     {
-                        var mf = MarketFiles?.FirstOrDefault(o => o.FileSource == marketfile.FileSource);
-                        if (mf != null)
+                        var marketFile = MarketFiles?.FirstOrDefault(o => o.FileSource == marketInfo.FileSource);
+                        if (marketFile != null)
                         {
                             FileModel fileModel = new FileModel()
                             {
                                 FileType = i.FileType,
                                 FilePath = i.FilePath,
                                 SeatNo = i.SeatNo,
-                                Caption = marketfile.Caption,
+                                Caption = marketInfo.Caption,
                                 DealMode = char.IsWhiteSpace(i.DealMode) ? '1' : i.DealMode,
                                 BatchNo = i.SettBatchNo,
                                 TimeType = char.IsWhiteSpace(i.TimeType) ? '0' : i.TimeType
                             };
-                            mf.FileModels?.Add(fileModel);
+                            marketFile.FileModels?.Add(fileModel);
                         }
                     }
                 });

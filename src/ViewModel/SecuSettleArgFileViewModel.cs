@@ -294,8 +294,8 @@ namespace PELVORIO.Plugins.SecuSettleArg.ViewModel
             };
             vm.Init(item);
             // The securities subsystem '5' gets a taller dialog for its extra fields.
-            var view = new SecuSettArgFileEditView() { DataContext = vm, Height = vm.IsSecu ? 480 : 350 };
-            var result = view.ShowDialog();
+            var editView = new SecuSettArgFileEditView() { DataContext = vm, Height = vm.IsSecu ? 480 : 350 };
+            var result = editView.ShowDialog();
             if (result == true)
             {
                 // The duplicate check runs only for adds, keyed on batch, file type and seat. An
